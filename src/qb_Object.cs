@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty marker component; it adds no data or behaviour of its own.
+/// </summary>
+public class qb_Object : MonoBehaviour 
+{
+
+}
