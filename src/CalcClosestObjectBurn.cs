@@ -553,9 +553,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
     {
 
         ApplicationModel.lastGameEndingTime = DateTime.Now;
-        // TimeSpan.Minutes and Seconds are components, not totals, so hours are dropped: a run of
-        // 1 h 2 min 5 s counts as 125 seconds, not 3725.
-        int minutesPassed = (ApplicationModel.lastGameEndingTime - ApplicationModel.lastGameStartingTime).Minutes;
+        int minutesPassed = (int)(ApplicationModel.lastGameEndingTime - ApplicationModel.lastGameStartingTime).TotalMinutes;
         int secondsPassed = (ApplicationModel.lastGameEndingTime - ApplicationModel.lastGameStartingTime).Seconds;
 
         Debug.Log("Game time " + minutesPassed + " mins and " + secondsPassed + " secs");
