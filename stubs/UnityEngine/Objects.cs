@@ -36,7 +36,7 @@ namespace UnityEngine
             }
             GameObject gameObject = (GameObject)obj;
             gameObject.transform.parent = null;
-            foreach (GameObject each in gameObject.SelfAndDescendants().ToList())
+            foreach (GameObject each in gameObject.SelfAndDescendants())
             {
                 GameObject.scene.Remove(each);
             }
@@ -59,7 +59,7 @@ namespace UnityEngine
         internal static IEnumerable<Object> All(bool inactiveToo)
         {
             return GameObject.scene.Where(go => inactiveToo || go.activeInHierarchy)
-                .SelectMany(go => go.components.Prepend<Object>(go)).ToList();
+                .SelectMany(go => go.components.Prepend<Object>(go));
         }
     }
 
@@ -152,7 +152,7 @@ namespace UnityEngine
             {
                 copy.components.Add(component.CopyTo(copy));
             }
-            foreach (Transform child in transform.children.ToList())
+            foreach (Transform child in transform.children)
             {
                 child.gameObject.Clone(copy.transform);
             }
