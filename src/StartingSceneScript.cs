@@ -85,6 +85,7 @@ public class StartingSceneScript : MonoBehaviour {
 			// The key cycles only 0 and 1. Season 2 is reached only by tapping the wizard.
 			if(++season>1)
 				season = 0;
+			ApplicationModel.season = season;
 			ShowLandscape();
 		}
 
@@ -97,7 +98,7 @@ public class StartingSceneScript : MonoBehaviour {
 				touchPosition = Input.GetTouch (0).position;
 			}
 
-			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			Ray ray = Camera.main.ScreenPointToRay (touchPosition);
 			RaycastHit hit;
 			// Only colliders within 25 units of the camera count.
 			if (Physics.Raycast(ray, out hit, 25.0f)) {
@@ -178,9 +179,8 @@ public class StartingSceneScript : MonoBehaviour {
 		//emulator controls
 		if(Input.GetButtonUp ("Jump")) {
 			Debug.Log("Emulator Play!");
-			// Difficulty is set to hard, but this loads build index 1, not 2.
 			ApplicationModel.difficulty=3;
-			Application.LoadLevel(1);
+			Application.LoadLevel(2);
 		}
 
 		//android menus

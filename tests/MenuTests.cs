@@ -80,13 +80,13 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void JumpSetsHardAndLoadsLevel1()
+    public void JumpSetsHardAndLoadsLevel2()
     {
         Run("frames 1");
         Get<StartingSceneButtonsScript>("Buttons").enabled = false;
         Run("jump");
         Assert.Equal(3, ApplicationModel.difficulty);
-        Assert.Equal(1, Host.level);
+        Assert.Equal(2, Host.level);
     }
 
     [Fact]
