@@ -144,7 +144,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
             GameObject oneCandy = GameObject.Find("/Candy-Cane");
             if (oneCandy != null)
             {
-                GameObject cane = (GameObject)Instantiate(oneCandy, new Vector3(375 + rand.Next(0, 200), 300, 55 + rand.Next(0, 550)), new Quaternion());
+                GameObject cane = Instantiate(oneCandy, new Vector3(375 + rand.Next(0, 200), 300, 55 + rand.Next(0, 550)), new Quaternion());
 
                 Debug.Log("Candy-Cane positioned in xyz(" + cane.transform.position.x + ", " + cane.transform.position.y + ", " + cane.transform.position.z + ")");
             }
@@ -156,7 +156,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
         for(int j = 0; j < nbrOfZombies; j++)
         {
 
-            GameObject newZombie = (GameObject)UnityEngine.Object.Instantiate(zombieOne);
+            GameObject newZombie = UnityEngine.Object.Instantiate(zombieOne);
 
             newZombie.transform.position = new UnityEngine.Vector3(375 + rand.Next(0, 200), 20, 55 + rand.Next(0, 550));
 
@@ -532,7 +532,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
 
         Vector3 santaSleightVector = new Vector3(1800, 20, 1000);
 
-        GiftBoxBehaviour boxBehaviour = (GiftBoxBehaviour) boxPickedUp.GetComponent(typeof(GiftBoxBehaviour));
+        GiftBoxBehaviour boxBehaviour = boxPickedUp.GetComponent<GiftBoxBehaviour>();
 
         if(boxBehaviour == null)
         {

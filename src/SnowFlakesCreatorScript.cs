@@ -11,7 +11,7 @@ public class SnowFlakesCreatorScript : MonoBehaviour {
 		System.Random generator = new System.Random(System.DateTime.Now.Millisecond);
 		flakes = new GameObject[nbrOfSnowFlakes];
 		for(int i=0; i<nbrOfSnowFlakes; i++) {
-			GameObject flake = ((GameObject)Instantiate(snowFlakeObject, new Vector3(200f+generator.Next(-30,30),15f+generator.Next(-10,30), 20f+generator.Next(-20,10)), Quaternion.identity));
+			GameObject flake = Instantiate(snowFlakeObject, new Vector3(200f+generator.Next(-30,30),15f+generator.Next(-10,30), 20f+generator.Next(-20,10)), Quaternion.identity);
 			flake.transform.Rotate(90, 0, 0);
 			// Mass rises with index: flake 0 weighs 0.01, flake 9 weighs 0.1.
 			flake.GetComponent<Rigidbody>().mass = (i+1)/100f;

@@ -139,7 +139,7 @@ public class StartingSceneScript : MonoBehaviour {
 			playButton = GameObject.Find ("/EasyButton");
 			if (playButton != null) {
 				// HitTest takes screen pixels, from the first touch or else the mouse.
-				if(((GUITexture)playButton.GetComponent (typeof(GUITexture))).HitTest(touchPosition)) {
+				if(playButton.GetComponent<GUITexture> ().HitTest(touchPosition)) {
 					Debug.Log("Play Easy!");
 
 					ApplicationModel.difficulty=1;
@@ -152,7 +152,7 @@ public class StartingSceneScript : MonoBehaviour {
 			}
 			playButton = GameObject.Find ("/MediumButton");
 			if (playButton != null) {
-				if(((GUITexture)playButton.GetComponent (typeof(GUITexture))).HitTest(touchPosition)) {
+				if(playButton.GetComponent<GUITexture> ().HitTest(touchPosition)) {
 					Debug.Log("Play Medium!");
 
 					ApplicationModel.difficulty=2;
@@ -164,7 +164,7 @@ public class StartingSceneScript : MonoBehaviour {
 			}
 			playButton = GameObject.Find ("/HardButton");
 			if (playButton != null) {
-				if(((GUITexture)playButton.GetComponent (typeof(GUITexture))).HitTest(touchPosition)) {
+				if(playButton.GetComponent<GUITexture> ().HitTest(touchPosition)) {
 					Debug.Log("Play Hard!");
 
 					ApplicationModel.difficulty=3;
