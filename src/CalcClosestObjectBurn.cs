@@ -716,7 +716,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
     {
         int season = ApplicationModel.season;
 
-        string terrainSkykboxTex = string.Empty;
+        string rockTexture = string.Empty;
         string terrainLayer0Tex = string.Empty;
         string terrainLayer1Tex = string.Empty;
         string terrainLayer2Tex = string.Empty;
@@ -750,7 +750,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
                     RenderSettings.fogDensity = 0.03f;
                     RenderSettings.ambientLight= new Color(0.25f, 0.25f, 0.25f);
                 //textures here
-                terrainSkykboxTex = "Rock1";
+                rockTexture = "Rock1";
                 terrainLayer0Tex = "Ground_02";
                 terrainLayer1Tex = "Ground_01";
                 terrainLayer2Tex = "Ground_03";
@@ -775,7 +775,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
                 RenderSettings.ambientLight = new Color(0.3f, 0.3f, 0.4f);
                 
                 //textures here
-                terrainSkykboxTex = "Rock1winter";
+                rockTexture = "Rock1winter";
                 terrainLayer0Tex = "Ice-0100";
                 terrainLayer1Tex = "Ground_01winter";
                 terrainLayer2Tex = "Ground_03winter";
@@ -797,7 +797,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
                 RenderSettings.ambientLight = new Color(0.25f, 0.25f, 0.25f);
 
                 //textures here
-                terrainSkykboxTex = "Rock1";
+                rockTexture = "Rock1";
                 terrainLayer0Tex = "Ground_02";
                 terrainLayer1Tex = "Ground_01";
                 terrainLayer2Tex = "Ground_03";
@@ -841,8 +841,8 @@ public class CalcClosestObjectBurn : MonoBehaviour
         splats[4].tileSize = new Vector2(Layer4Tile, Layer4Tile);
         ter.terrainData.splatPrototypes = splats;
 
-        Texture2D skyboxTex = (Texture2D)Resources.Load(terrainSkykboxTex);
-        Texture2D newTex = (Texture2D)Resources.Load(elementsTexture);
+        Texture2D rockTex = (Texture2D)Resources.Load(rockTexture);
+        Texture2D elementsTex = (Texture2D)Resources.Load(elementsTexture);
 
         Debug.Log("Season " + season);
 
@@ -895,18 +895,18 @@ public class CalcClosestObjectBurn : MonoBehaviour
             {
                 if (go.GetComponent<Renderer>() != null)
                 {
-                    go.GetComponent<Renderer>().material.mainTexture = newTex;
+                    go.GetComponent<Renderer>().material.mainTexture = elementsTex;
                 }
             }
             else if (go.name.StartsWith("Rock"))
             {
                 // Rock objects have no renderer check, unlike the other groups.
-                go.GetComponent<Renderer>().material.mainTexture = skyboxTex;
+                go.GetComponent<Renderer>().material.mainTexture = rockTex;
             } else if (go.name.StartsWith("Pumpkin") || go.name.StartsWith("Corn"))
             {
                 if (go.GetComponent<Renderer>() != null)
                 {
-                    go.GetComponent<Renderer>().material.mainTexture = newTex;
+                    go.GetComponent<Renderer>().material.mainTexture = elementsTex;
                 }
             }
         }

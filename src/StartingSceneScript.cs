@@ -241,23 +241,23 @@ public class StartingSceneScript : MonoBehaviour {
 		Debug.Log ("Changing season");
 		landscape.SetActive (true);
 		//Texture scaling
-		SplatPrototype[] splatPropotype;
+		SplatPrototype[] splatPrototypes;
 		// Two splat layers: layer 0 tiles every 1 unit and layer 1 every 2 units.
-		splatPropotype = new SplatPrototype[2];
-		splatPropotype[0] = new SplatPrototype();
-		Texture2D ice0010 = (Texture2D)Resources.Load(iceTexture);
-		Debug.Log ("Ice-0010 texture " + ((ice0010 == null) ? "not loaded" : "loaded"));
-		splatPropotype[0].texture = ice0010; //road
-		splatPropotype[0].tileSize = new Vector2(t1Scale, t1Scale);
-		splatPropotype[1] = new SplatPrototype();
-		splatPropotype[1].texture = (Texture2D)Resources.Load(groundTexture);
-		splatPropotype[1].tileSize = new Vector2(t2Scale, t2Scale);
-		Debug.Log ("ts0 " + splatPropotype [0] + " ts1 " + splatPropotype [1]);
+		splatPrototypes = new SplatPrototype[2];
+		splatPrototypes[0] = new SplatPrototype();
+		Texture2D iceTex = (Texture2D)Resources.Load(iceTexture);
+		Debug.Log ("Ice-0010 texture " + ((iceTex == null) ? "not loaded" : "loaded"));
+		splatPrototypes[0].texture = iceTex; //road
+		splatPrototypes[0].tileSize = new Vector2(t1Scale, t1Scale);
+		splatPrototypes[1] = new SplatPrototype();
+		splatPrototypes[1].texture = (Texture2D)Resources.Load(groundTexture);
+		splatPrototypes[1].tileSize = new Vector2(t2Scale, t2Scale);
+		Debug.Log ("ts0 " + splatPrototypes [0] + " ts1 " + splatPrototypes [1]);
 		// Assigning replaces all splat layers of the terrain.
-		ter.terrainData.splatPrototypes = splatPropotype;
+		ter.terrainData.splatPrototypes = splatPrototypes;
 
-		Texture2D rock1 = (Texture2D)Resources.Load(rockTexture);
-		Texture2D atlasSummer = (Texture2D)Resources.Load(treeTexture);
+		Texture2D rockTex = (Texture2D)Resources.Load(rockTexture);
+		Texture2D treeTex = (Texture2D)Resources.Load(treeTexture);
 
 		// FindObjectsOfType returns only active objects, so inactive trees and rocks are not
 		// retextured.
@@ -265,10 +265,10 @@ public class StartingSceneScript : MonoBehaviour {
 		for ( int i = 0; i < allObjects.Length; i++ ){
 			if(allObjects[i].name.StartsWith("Tree")) {
 				// Reading .material gives this renderer its own material instance.
-				allObjects[i].GetComponent<Renderer>().material.mainTexture = atlasSummer;
+				allObjects[i].GetComponent<Renderer>().material.mainTexture = treeTex;
 				allObjects[i].SetActive(true);
 			} else if(allObjects[i].name.StartsWith("Rock")) {
-				allObjects[i].GetComponent<Renderer>().material.mainTexture = rock1;
+				allObjects[i].GetComponent<Renderer>().material.mainTexture = rockTex;
 			}
 		}
 
