@@ -384,7 +384,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
                     if (boxPickedUp != null)
                     {
 
-                        sendBoxToSleight();
+                        sendBoxToSleigh();
 
                     }
 
@@ -413,7 +413,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
 
         // Start value of the squared-distance search; with no tagged zombie left it stays, giving
         // a distance of about 3162 and a meter height of 1.
-        float closestSqeDist = 9999999;
+        float closestSqrDist = 9999999;
 
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
         foreach (GameObject zombie in zombies)
@@ -423,14 +423,14 @@ public class CalcClosestObjectBurn : MonoBehaviour
 
             float sqrDistance = offset.sqrMagnitude;
 
-            if (sqrDistance < closestSqeDist) { closestSqeDist = sqrDistance; }
+            if (sqrDistance < closestSqrDist) { closestSqrDist = sqrDistance; }
 
 
         }
 
         // The square root is taken once after the search, since comparing squared distances keeps
         // the same order.
-        float closestDistance = Mathf.Sqrt(closestSqeDist);
+        float closestDistance = Mathf.Sqrt(closestSqrDist);
 
         float scalingFactor = 1;
 
@@ -524,13 +524,13 @@ public class CalcClosestObjectBurn : MonoBehaviour
     }
 
 
-    private void sendBoxToSleight()
+    private void sendBoxToSleigh()
     {
 
-        //continue movement of santa sleight
+        //continue movement of santa sleigh
         ApplicationModel.freezeWalking = false;
 
-        Vector3 santaSleightVector = new Vector3(1800, 20, 1000);
+        Vector3 santaSleighVector = new Vector3(1800, 20, 1000);
 
         GiftBoxBehaviour boxBehaviour = boxPickedUp.GetComponent<GiftBoxBehaviour>();
 
@@ -540,7 +540,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
         }
 
         //send where Santa's Sleigh is going
-        boxBehaviour.SendBoxToPosition(santaSleightVector);
+        boxBehaviour.SendBoxToPosition(santaSleighVector);
 
         boxPickedUp.tag = "PickedUpBox";
 
