@@ -134,9 +134,8 @@ public class StartingSceneScript : MonoBehaviour {
 				}
 			}
 				
-			GameObject playButton = null;
 			// The leading slash limits the search to root-level objects.
-			playButton = GameObject.Find ("/EasyButton");
+			GameObject playButton = GameObject.Find ("/EasyButton");
 			if (playButton != null) {
 				// HitTest takes screen pixels, from the first touch or else the mouse.
 				if(playButton.GetComponent<GUITexture> ().HitTest(touchPosition)) {
@@ -241,9 +240,8 @@ public class StartingSceneScript : MonoBehaviour {
 		Debug.Log ("Changing season");
 		landscape.SetActive (true);
 		//Texture scaling
-		SplatPrototype[] splatPrototypes;
 		// Two splat layers: layer 0 tiles every 1 unit and layer 1 every 2 units.
-		splatPrototypes = new SplatPrototype[2];
+		SplatPrototype[] splatPrototypes = new SplatPrototype[2];
 		splatPrototypes[0] = new SplatPrototype();
 		Texture2D iceTex = (Texture2D)Resources.Load(iceTexture);
 		Debug.Log ("Ice-0010 texture " + ((iceTex == null) ? "not loaded" : "loaded"));
