@@ -473,7 +473,7 @@ public class CalcClosestObjectBurn : MonoBehaviour
             zombiesRescuedText.text = "Rescued: " + nbrOfRescuedZombies + "/" + nbrOfZombies;
 
             GameObject mainCameraObject = GameObject.Find("/Main Camera");
-            Skybox skybox = mainCameraObject.GetComponent("Skybox") as Skybox;
+            Skybox skybox = mainCameraObject.GetComponent<Skybox>();
             skybox.material = wellDoneSkybox;
             RenderSettings.fogColor = Color.gray;
             RenderSettings.fogDensity = 0.005f;

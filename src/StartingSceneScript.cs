@@ -259,7 +259,7 @@ public class StartingSceneScript : MonoBehaviour {
 
 		// FindObjectsOfType returns only active objects, so inactive trees and rocks are not
 		// retextured.
-		GameObject[] allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		GameObject[] allObjects = FindObjectsOfType<GameObject>();
 		for ( int i = 0; i < allObjects.Length; i++ ){
 			if(allObjects[i].name.StartsWith("Tree")) {
 				// Reading .material gives this renderer its own material instance.

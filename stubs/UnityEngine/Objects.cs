@@ -96,10 +96,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
         /// <summary>Calls the method, public or private, on each of this object's behaviours that has it.</summary>
         public void SendMessage(string methodName, object value = null)
         {
@@ -169,10 +165,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
 
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
