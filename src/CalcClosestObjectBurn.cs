@@ -101,8 +101,6 @@ public class CalcClosestObjectBurn : MonoBehaviour
 
         String[] boxTypes = {"1A", "1B", "1C", "2A", "2B", "2C", "3A", "3B", "4A", "4B"};
 
-        float lastx = 0;
-        float lastz = 0;
         for(int b = 0; b < nbrOfGiftBoxes; b++)
         {
 
